@@ -526,7 +526,6 @@ namespace iSetupCom
                     this.sendSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                     this.sendSocket.Bind(this.ClientIP);
                     this.sendSocket.Listen(50);
-                    this.sendSocket.ReceiveTimeout = 500;
                 }
                 else
                 {
@@ -914,9 +913,9 @@ namespace iSetupCom
                     // reaches 0, so the first ping comes after 4999 passes.
                     iPingCnt = (iPingCnt + 1) % 5000;
                     i60Cnt = (i60Cnt + 1) % 30000;
-                    System.Threading.Thread.Sleep(1);
 
                 }
+                System.Threading.Thread.Sleep(1);
             }
         }
 
