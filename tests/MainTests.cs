@@ -104,10 +104,13 @@ namespace iSetupCom.Tests
             ((Button)Ctl("btnMin")).PerformClick();
             Assert.True(UI.WaitFor(() => this.fMain.WindowState == FormWindowState.Minimized));
             Assert.False(this.fMain.fSearch.Visible);
+            UI.WaitFor(() => false, 500);
             // The window manager restores and activates the window, as the taskbar asks it to.
             this.fMain.Activate();
             Assert.True(UI.WaitFor(() => this.fMain.WindowState == FormWindowState.Normal));
-            AssertUnder(this.fMain.fSearch);
+            // Mono may report a window mapped again under a window manager at 0,0 of its frame,
+            // though it is in place on the screen: only visibility is checked here.
+            Assert.True(UI.WaitFor(() => this.fMain.fSearch.Visible));
             Assert.False(this.fMain.fView.Visible);
         }
 

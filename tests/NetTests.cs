@@ -78,24 +78,6 @@ namespace iSetupCom.Tests
             return Encoding.ASCII.GetString(UI.Read(client.GetStream(), iLen));
         }
 
-        private TcpClient Connect(int iPort)
-        {
-            TcpClient client = null;
-            Assert.True(UI.WaitFor(delegate
-            {
-                try
-                {
-                    client = new TcpClient("127.0.0.1", iPort);
-                    return true;
-                }
-                catch (SocketException)
-                {
-                    return false;
-                }
-            }));
-            return client;
-        }
-
         private bool Running(int iSlot)
         {
             return this.netProc.serverProcs[iSlot] != null && this.netProc.serverProcs[iSlot].bonRun;
@@ -108,8 +90,8 @@ namespace iSetupCom.Tests
             Start("TCP", "Server", iPort);
             // The listener waits for its first client as long as it takes.
             Thread.Sleep(1000);
-            TcpClient client1 = Connect(iPort);
-            TcpClient client2 = Connect(iPort);
+            TcpClient client1 = UI.Connect(iPort);
+            TcpClient client2 = UI.Connect(iPort);
             Assert.True(UI.WaitFor(() => Running(0) && Running(1)));
             Send("to all");
             Assert.Equal("to all", Read(client1, 6));
@@ -121,7 +103,7 @@ namespace iSetupCom.Tests
             Assert.True(HasStatus(2));
             client1.Close();
             Assert.True(UI.WaitFor(() => !Running(0)));
-            TcpClient client3 = Connect(iPort);
+            TcpClient client3 = UI.Connect(iPort);
             Assert.True(UI.WaitFor(() => Running(0)));
             Assert.Null(this.netProc.serverProcs[2]);
             Send("again");
@@ -208,7 +190,7 @@ namespace iSetupCom.Tests
         {
             int iPort = UI.FreePort();
             Start("TCP", "Server", iPort);
-            TcpClient client = Connect(iPort);
+            TcpClient client = UI.Connect(iPort);
             Assert.True(UI.WaitFor(() => Running(0)));
             this.netProc.exitTCP();
             Assert.True(this.thdNet[0].Join(5000));

@@ -86,6 +86,24 @@ namespace iSetupCom.Tests
             return iPort;
         }
 
+        public static TcpClient Connect(int iPort)
+        {
+            TcpClient client = null;
+            Assert.True(UI.WaitFor(delegate
+            {
+                try
+                {
+                    client = new TcpClient("127.0.0.1", iPort);
+                    return true;
+                }
+                catch (SocketException)
+                {
+                    return false;
+                }
+            }));
+            return client;
+        }
+
         public static void WriteSetup(string strComName, int iPort)
         {
             File.WriteAllLines(frmSetup.strSetupFile, new string[] { strComName, "115200", "8", "NONE", "1", "127.0.0.1", iPort.ToString(), "TCP", "Server" });
