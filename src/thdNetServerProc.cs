@@ -131,8 +131,8 @@ namespace iSetupCom
         }
 
         /// <summary>
-        /// Sends the pending slots in order on sock while bonRun. A failed Send leaves the slot
-        /// pending.
+        /// Sends the pending slots in order while bonRun: on sock, or in the UDP modes to
+        /// udpRemoteIpEndPoint. A failed Send leaves the slot pending.
         /// </summary>
         public void sockSendData()
         {
@@ -144,7 +144,14 @@ namespace iSetupCom
                     {
                         if (this.stcSendData[this.iSendingCnt].bonExec == 1)
                         {
-                            this.sock.Send(this.stcSendData[this.iSendingCnt].btyCMD);
+                            if (this.sock != null)
+                            {
+                                this.sock.Send(this.stcSendData[this.iSendingCnt].btyCMD);
+                            }
+                            else
+                            {
+                                this.udpClient.Send(this.stcSendData[this.iSendingCnt].btyCMD, this.stcSendData[this.iSendingCnt].btyCMD.Length, this.udpRemoteIpEndPoint);
+                            }
                             this.stcSendData[this.iSendingCnt].bonExec = 0;
                             this.iSendingCnt = this.iSendingCnt + 1;
                             if (this.iSendingCnt >= 30)
@@ -179,40 +186,14 @@ namespace iSetupCom
             this.udpReceive(false);
         }
 
-        /// <summary>
-        /// Sends the pending slots in order to udpRemoteIpEndPoint while bonRun.
-        /// </summary>
         public void udpSendData()
         {
-            do
-            {
-                try
-                {
-                    if (this.stcSendData[this.iSendingCnt] != null)
-                    {
-                        if (this.stcSendData[this.iSendingCnt].bonExec == 1)
-                        {
-                            this.udpClient.Send(this.stcSendData[this.iSendingCnt].btyCMD, this.stcSendData[this.iSendingCnt].btyCMD.Length, this.udpRemoteIpEndPoint);
-                            this.stcSendData[this.iSendingCnt].bonExec = 0;
-                            this.iSendingCnt = this.iSendingCnt + 1;
-                            if (this.iSendingCnt >= 30)
-                            {
-                                this.iSendingCnt = 0;
-                            }
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-                }
-                Thread.Sleep(1);
-            }
-            while (this.bonRun == true);
+            this.sockSendData();
         }
 
         public void udpClientSendData()
         {
-            this.udpSendData();
+            this.sockSendData();
         }
 
         /// <summary>
