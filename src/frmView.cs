@@ -111,35 +111,28 @@ public partial class frmView : Form
 		}
 	}
 
-	// The workers raise their events on their own threads: each handler marshals to the UI
-	// thread, and drops what comes after the view is gone.
 	private void showComStatus(int iStu)
 	{
-		try
-		{
-			this.BeginInvoke((MethodInvoker)delegate { this.lblComStatus.Text = this.strStatus[iStu]; });
-		}
-		catch (Exception)
-		{
-		}
+		this.runOnUI(delegate { this.lblComStatus.Text = this.strStatus[iStu]; });
 	}
 
 	private void showNetStatus(int iStu)
 	{
-		try
-		{
-			this.BeginInvoke((MethodInvoker)delegate { this.lblNetStatus.Text = this.strStatus[iStu]; });
-		}
-		catch (Exception)
-		{
-		}
+		this.runOnUI(delegate { this.lblNetStatus.Text = this.strStatus[iStu]; });
 	}
 
 	private void showMessage(string strMsg)
 	{
+		this.runOnUI(delegate { this.lstMsg.Items.Add(strMsg); this.lstMsg.TopIndex = this.lstMsg.Items.Count - 1; });
+	}
+
+	// The workers raise their events on their own threads: each handler marshals to the UI
+	// thread, and drops what comes after the view is gone.
+	private void runOnUI(MethodInvoker mthShow)
+	{
 		try
 		{
-			this.BeginInvoke((MethodInvoker)delegate { this.lstMsg.Items.Add(strMsg); this.lstMsg.TopIndex = this.lstMsg.Items.Count - 1; });
+			this.BeginInvoke(mthShow);
 		}
 		catch (Exception)
 		{
