@@ -37,10 +37,7 @@ namespace iSetupCom.Tests
         {
             int iPort = UI.FreePort();
             UI.WriteSetup("/nonexistent/vcom", iPort);
-            Module1.InitMain();
-            frmMain fMain = Module1.fMain;
-            fMain.Show();
-            Assert.True(UI.WaitFor(() => fMain.fView != null && fMain.fView.Visible));
+            frmMain fMain = UI.StartMain();
             string strQuestion = null;
             UI.Answer("No", delegate (Form form) { strQuestion = form.Text; });
             UI.Click(fMain.Controls["lblMnuExit"]);

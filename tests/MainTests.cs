@@ -19,20 +19,14 @@ namespace iSetupCom.Tests
         {
             this.iPort = UI.FreePort();
             UI.WriteSetup("/nonexistent/vcom", this.iPort);
-            Module1.InitMain();
-            this.fMain = Module1.fMain;
-            this.fMain.Show();
-            Assert.True(UI.WaitFor(() => this.fMain.fView != null && this.fMain.fView.Visible));
+            this.fMain = UI.StartMain();
         }
 
         public void Dispose()
         {
             if (!this.fMain.IsDisposed)
             {
-                this.fMain.fSetup.Dispose();
-                this.fMain.fSearch.Dispose();
-                this.fMain.fView.Dispose();
-                this.fMain.Dispose();
+                UI.CloseMain(this.fMain);
             }
         }
 

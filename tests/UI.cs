@@ -77,6 +77,26 @@ namespace iSetupCom.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// Starts the main window as Module1.Main does, and waits for the Run view.
+        /// </summary>
+        public static frmMain StartMain()
+        {
+            Module1.InitMain();
+            frmMain fMain = Module1.fMain;
+            fMain.Show();
+            Assert.True(WaitFor(() => fMain.fView != null && fMain.fView.Visible));
+            return fMain;
+        }
+
+        public static void CloseMain(frmMain fMain)
+        {
+            fMain.fSetup.Dispose();
+            fMain.fSearch.Dispose();
+            fMain.fView.Dispose();
+            fMain.Dispose();
+        }
+
         public static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);

@@ -22,14 +22,6 @@ namespace iSetupCom.Tests
 
         private SerialPort spUser;
 
-        private void StartMain()
-        {
-            Module1.InitMain();
-            this.fMain = Module1.fMain;
-            this.fMain.Show();
-            Assert.True(UI.WaitFor(() => this.fMain.fView != null && this.fMain.fView.Visible));
-        }
-
         public void Dispose()
         {
             if (this.spUser != null)
@@ -38,10 +30,7 @@ namespace iSetupCom.Tests
             }
             if (this.fMain != null)
             {
-                this.fMain.fSetup.Dispose();
-                this.fMain.fSearch.Dispose();
-                this.fMain.fView.Dispose();
-                this.fMain.Dispose();
+                UI.CloseMain(this.fMain);
             }
             if (this.socat != null)
             {
@@ -80,7 +69,7 @@ namespace iSetupCom.Tests
         {
             int iPort = UI.FreePort();
             UI.WriteSetup("/nonexistent/vcom", iPort);
-            StartMain();
+            this.fMain = UI.StartMain();
             UI.Click(this.fMain.Controls["lblMnuSetup"]);
             Assert.Equal("/nonexistent/vcom", UI.Get<TextBox>(this.fMain.fSetup, "txtComName").Text);
             Assert.Equal(iPort.ToString(), UI.Get<TextBox>(this.fMain.fSetup, "txtPort").Text);
@@ -104,7 +93,7 @@ namespace iSetupCom.Tests
             string strName = UI.Vcom(out this.socat);
             int iPort = UI.FreePort();
             UI.WriteSetup(strName, iPort);
-            StartMain();
+            this.fMain = UI.StartMain();
             Assert.True(UI.WaitFor(() => Status("lblComStatus") == "Open"));
             OpenUserPort(strName);
             TcpClient client = ConnectPeer(iPort);
@@ -126,7 +115,7 @@ namespace iSetupCom.Tests
         public void RunWithAMissingPortShowsAMessageAndKeepsRetrying()
         {
             UI.WriteSetup(Path.Combine(Path.GetTempPath(), "no-such-port"), UI.FreePort());
-            StartMain();
+            this.fMain = UI.StartMain();
             Assert.True(UI.WaitFor(() => Messages().Length > 0));
             Assert.Equal("Down", Status("lblComStatus"));
             Assert.False(this.fMain.IsDisposed);
@@ -137,7 +126,7 @@ namespace iSetupCom.Tests
         public void BadNumberAndBadAddressShowAsMessages()
         {
             File.WriteAllLines(frmSetup.strSetupFile, new string[] { "/nonexistent/vcom", "fast", "8", "NONE", "1", "no-address", "4001", "TCP", "Server" });
-            StartMain();
+            this.fMain = UI.StartMain();
             Assert.True(UI.WaitFor(() => Messages().Contains("Com Msg:") && Messages().Contains("Net Msg:")));
             Assert.True(this.fMain.fView.Visible);
         }
@@ -148,7 +137,7 @@ namespace iSetupCom.Tests
             string strName = UI.Vcom(out this.socat);
             int iPort = UI.FreePort();
             UI.WriteSetup(strName, iPort);
-            StartMain();
+            this.fMain = UI.StartMain();
             TcpClient client = ConnectPeer(iPort);
             UI.Click(this.fMain.Controls["lblMnuSetup"]);
             Assert.Equal(0, client.GetStream().Read(new byte[1], 0, 1));
