@@ -595,7 +595,7 @@ namespace iSetupCom
         /// <summary>
         /// Sets up one UDP worker in slot 0 bound to ClientIP. It then idles until iExit is 1,
         /// aborts the worker threads and closes the worker's UdpClient. A setup failure clears
-        /// bonConnect, so setup runs again on the next pass.
+        /// bonConnect, so setup runs again 3 s later.
         /// </summary>
         public void UdpServ_Proc()
         {
@@ -624,7 +624,6 @@ namespace iSetupCom
                             {
                                 this.serverProcs[num] = new thdNetServerProc();
                                 this.serverProcs[num].RecClientData += new evtRecClientData(this.recClientData);
-                                this.serverProcs[num].setRunProperty(true);
                                 str = string.Concat(str, "udp server Local IP:");
                                 str = string.Concat(str, this.ClientIP.Address.ToString());
                                 str = string.Concat(str, "  Port:");
@@ -633,6 +632,7 @@ namespace iSetupCom
                                 // Binding fails if another socket already holds ClientIP's port;
                                 // the exception lands in the catch below.
                                 this.serverProcs[num].udpClient = new UdpClient(this.ClientIP);
+                                this.serverProcs[num].setRunProperty(true);
                                 this.serverProcs[num].udpRemoteIpEndPoint = this.ClientIP;
                                 thread1 = new Thread(new ThreadStart(this.serverProcs[num].udpProc));
                                 thread1.Start();
@@ -642,8 +642,8 @@ namespace iSetupCom
                             }
                             else if (!this.serverProcs[num].bonRun)
                             {
-                                this.serverProcs[num].setRunProperty(true);
                                 this.serverProcs[num].udpClient = new UdpClient(this.ClientIP);
+                                this.serverProcs[num].setRunProperty(true);
                                 this.serverProcs[num].udpRemoteIpEndPoint = this.ClientIP;
                                 thread1 = new Thread(new ThreadStart(this.serverProcs[num].udpProc));
                                 thread1.Start();
@@ -672,6 +672,8 @@ namespace iSetupCom
                     {
                         this.sendSocket.Close();
                     }
+                    // The setup runs again after a pause, as a closed serial port is reopened.
+                    Thread.Sleep(3000);
                 }
                 if (this.bonConnect == true)
                 {
@@ -755,11 +757,11 @@ namespace iSetupCom
                             else if (!this.serverProcs[num].bonRun)
                             {
                                 this.serverProcs[num].setRunProperty(true);
-                                this.serverProcs[num].udpClient = new UdpClient(this.ClientIP);
+                                this.serverProcs[num].udpClient = new UdpClient();
                                 this.serverProcs[num].udpRemoteIpEndPoint = this.ClientIP;
-                                thread1 = new Thread(new ThreadStart(this.serverProcs[num].udpProc));
+                                thread1 = new Thread(new ThreadStart(this.serverProcs[num].udpClientProc));
                                 thread1.Start();
-                                thread = new Thread(new ThreadStart(this.serverProcs[num].udpSendData));
+                                thread = new Thread(new ThreadStart(this.serverProcs[num].udpClientSendData));
                                 thread.Start();
                                 break;
                             }
@@ -768,6 +770,7 @@ namespace iSetupCom
                                 num = num + 1;
                             }
                         }
+                        this.bonConnect = true;
                     }
                     catch (Exception exception2)
                     {
@@ -779,8 +782,9 @@ namespace iSetupCom
                         {
                             this.sendSocket.Close();
                         }
+                        // The setup runs again after a pause, as a closed serial port is reopened.
+                        Thread.Sleep(3000);
                     }
-                    this.bonConnect = true;
                 }
                 if (this.bonConnect == true)
                 {

@@ -151,6 +151,24 @@ namespace iSetupCom.Tests
         }
 
         [Fact]
+        public void UdpServerBindsOnceItsPortIsFree()
+        {
+            int iPort = UI.FreePort();
+            // Mono's sockets share an address unless told not to.
+            Socket holder = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            holder.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, false);
+            holder.Bind(new IPEndPoint(IPAddress.Loopback, iPort));
+            Start("UDP", "Server", iPort);
+            Assert.True(UI.WaitFor(() => HasStatus(0)));
+            holder.Close();
+            Assert.True(UI.WaitFor(() => Running(0) && this.netProc.serverProcs[0].udpClient != null));
+            UdpClient peer = new UdpClient();
+            peer.Send(Encoding.ASCII.GetBytes("hello"), 5, new IPEndPoint(IPAddress.Loopback, iPort));
+            Assert.True(UI.WaitFor(() => Received() == "hello"));
+            peer.Close();
+        }
+
+        [Fact]
         public void UdpClientSendsToTheServerAndRaisesItsReply()
         {
             UdpClient server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
@@ -162,6 +180,24 @@ namespace iSetupCom.Tests
             Assert.Equal("hi", Encoding.ASCII.GetString(server.Receive(ref ipRemote)));
             server.Send(Encoding.ASCII.GetBytes("reply"), 5, ipRemote);
             Assert.True(UI.WaitFor(() => Received() == "reply"));
+            server.Close();
+        }
+
+        [Fact]
+        public void UdpClientRestartsAStoppedWorkerAsAClient()
+        {
+            UdpClient server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            server.Client.ReceiveTimeout = 5000;
+            Start("UDP", "Client", ((IPEndPoint)server.Client.LocalEndPoint).Port);
+            Assert.True(UI.WaitFor(() => Running(0)));
+            // The worker stops, then PingProc's traffic check clears bonConnect.
+            this.netProc.serverProcs[0].Dispose();
+            Thread.Sleep(100);
+            this.netProc.bonConnect = false;
+            Assert.True(UI.WaitFor(() => Running(0)));
+            Send("again");
+            IPEndPoint ipRemote = null;
+            Assert.Equal("again", Encoding.ASCII.GetString(server.Receive(ref ipRemote)));
             server.Close();
         }
 
