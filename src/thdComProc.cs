@@ -186,6 +186,10 @@ namespace iSetupCom
                 if (!this.spPort.IsOpen)
                 {
                     Thread.Sleep(3000);
+                    if (this.iExit == 1)
+                    {
+                        break;
+                    }
                     try
                     {
                         this.spPort.Open();
@@ -241,7 +245,7 @@ namespace iSetupCom
                     // arriving in pieces is delivered as one array. Example: 8 bytes, then 20
                     // after 2 ms, then still 20, gives one 20-byte read. A gap longer than 2 ms
                     // splits the frame.
-                    this.iRecLen = this.spPort.BytesToRead;
+                    this.iRecLen = this.spPort.IsOpen ? this.spPort.BytesToRead : 0;
                     if (this.iRecLen > 0)
                     {
                         do
