@@ -185,6 +185,7 @@ public partial class frmMain : Form
 			// The child forms are disposed before exit subscribers run, and this form is disposed
 			// last.
 			this.fSetup.Dispose();
+			this.fSearch.Dispose();
 			this.fView.Dispose();
 			raise_evtMainExit();
 			this.Dispose();
@@ -244,6 +245,7 @@ public partial class frmMain : Form
 		fAbout = new frmAbout();
 		fAbout.TopMost = true;
 		fAbout.ShowDialog();
+		fAbout.Dispose();
 	}
 	private void frmMain_Deactivate(object sender, EventArgs e)
 	{

@@ -164,6 +164,7 @@ namespace iSetupCom
         private void thdNetProcDestructor()
         {
             this.iExit = 1;
+            this.xInst.Dispose();
             // sendSocket is null until a server or client proc creates it; the resulting exception
             // is ignored.
             try
@@ -196,6 +197,7 @@ namespace iSetupCom
             try
             {
                 this.iExit = 1;
+                this.xInst.Dispose();
                 this.sendSocket.Close();
             }
             catch (Exception)
@@ -574,6 +576,11 @@ namespace iSetupCom
                         {
                             num = num + 1;
                         }
+                    }
+                    // All 50 slots are running: the client is refused.
+                    if (num == 50)
+                    {
+                        this.SocketForClient.Close();
                     }
                     Thread.Sleep(1);
                 }
