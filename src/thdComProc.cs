@@ -126,7 +126,6 @@ namespace iSetupCom
         public void setComProty(string ComName, string BaudRate, string Length, string Parity, string SB)
         {
             int num;
-            IOException exception;
             string comName = ComName + "X";
             this.spPort.PortName = comName;
             this.spPort.BaudRate = Convert.ToInt32(BaudRate);
@@ -163,9 +162,8 @@ namespace iSetupCom
                 this.spPort.Open();
                 this.raise_ComStus(1);
             }
-            catch (IOException exception3)
+            catch (IOException exception)
             {
-                exception = exception3;
                 this.raise_OnComDataTrans(exception.Message);
                 this.raise_ComStus(0);
             }
@@ -178,8 +176,6 @@ namespace iSetupCom
         {
             int num;
             byte[] numArray;
-            Exception exception;
-            IOException exception1;
             numArray = null;
             do
             {
@@ -217,13 +213,12 @@ namespace iSetupCom
                                     this.spPort.Write(this.stcComData[this.iSendingCnt].btyCMD, 0, this.stcComData[this.iSendingCnt].btyCMD.Length);
                                     this.stcComData[this.iSendingCnt].bonExec = 0;
                                 }
-                                catch (IOException exception4)
+                                catch (IOException exception)
                                 {
                                     // After an IOException the port is closed and the index still
                                     // advances. This slot stays flagged and is sent again when the
                                     // index wraps back to it.
-                                    exception1 = exception4;
-                                    this.raise_OnComDataTrans(exception1.Message);
+                                    this.raise_OnComDataTrans(exception.Message);
                                     this.raise_ComStus(0);
                                     this.spPort.Close();
                                 }
@@ -236,9 +231,8 @@ namespace iSetupCom
                             }
                         }
                     }
-                    catch (Exception exception5)
+                    catch (Exception exception)
                     {
-                        exception = exception5;
                         this.raise_OnComDataTrans("Com Msg:" + exception.Message);
                     }
                     // Reads only after the count stops growing across a 2 ms pause, so a frame

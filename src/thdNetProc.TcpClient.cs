@@ -17,7 +17,6 @@ namespace iSetupCom
             byte[] numArray = new byte[4096];
             byte[] btyData;
             string str;
-            Exception exception;
             do
             {
                 try
@@ -51,9 +50,8 @@ namespace iSetupCom
                     while (this.bonConnect == true);
                     this.raise_TcpMessage(str);
                 }
-                catch (Exception exception1)
+                catch (Exception exception)
                 {
-                    exception = exception1;
                     this.raise_TcpMessage(exception.Message);
                 }
                 this.bonConnect = false;

@@ -366,9 +366,8 @@ namespace iSetupCom
                             }
                         }
                     }
-                    catch (Exception exception1)
+                    catch (Exception exception)
                     {
-                        Exception exception = exception1;
                         this.raise_TcpMessage(exception.Message);
                         this.bonConnect = false;
                     }
@@ -520,7 +519,6 @@ namespace iSetupCom
             Thread thread;
             Thread thread1 = null;
             thread = null;
-            Exception exception;
             try
             {
                 if (this.strProto == "TCP")
@@ -586,9 +584,8 @@ namespace iSetupCom
                 }
                 while (true);
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                exception = exception1;
                 this.raise_TcpMessage(exception.Message);
                 this.raise_TcpStatus(0);
                 this.bonConnect = false;
@@ -611,7 +608,6 @@ namespace iSetupCom
             Thread thread;
             Thread thread1 = null;
             thread = null;
-            Exception exception;
             int num1;
             do
             {
@@ -669,9 +665,8 @@ namespace iSetupCom
                         this.bonConnect = true;
                     }
                 }
-                catch (Exception exception1)
+                catch (Exception exception)
                 {
-                    exception = exception1;
                     this.raise_TcpMessage(exception.Message);
                     this.raise_TcpStatus(0);
                     this.bonConnect = false;
@@ -727,7 +722,6 @@ namespace iSetupCom
             Thread thread1;
             thread = null;
             thread1 = null;
-            Exception exception1;
             // Cleared first so the setup block runs on the first pass.
             this.bonConnect = false;
             do
@@ -779,10 +773,9 @@ namespace iSetupCom
                         }
                         this.bonConnect = true;
                     }
-                    catch (Exception exception2)
+                    catch (Exception exception)
                     {
-                        exception1 = exception2;
-                        this.raise_TcpMessage(exception1.Message);
+                        this.raise_TcpMessage(exception.Message);
                         this.raise_TcpStatus(0);
                         this.bonConnect = false;
                         if (this.sendSocket != null)
