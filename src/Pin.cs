@@ -32,7 +32,7 @@ namespace iSetupCom
         /// </summary>
         public bool IsSource()
         {
-            return (this.source == null) ? true : false;
+            return this.source == null;
         }
 
         public void Invert()

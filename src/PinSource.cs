@@ -23,13 +23,13 @@ namespace iSetupCom
 
         public void Invert()
         {
-            this.invert = ((this.invert == true) ? false : true);
+            this.invert = !this.invert;
         }
 
 
         public bool IsEqual(PinSource pin)
         {
-            return ((this.source == pin.source) && (this.invert == pin.invert)) ? true : false;
+            return (this.source == pin.source) && (this.invert == pin.invert);
         }
     }
 }

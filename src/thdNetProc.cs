@@ -616,13 +616,9 @@ namespace iSetupCom
                     if (!this.bonConnect)
                     {
                         num = 0;
-                        while (true)
+                        // A loop limit of 1 means UDP only ever uses slot 0 of the pool.
+                        while (num < 1)
                         {
-                            // A loop limit of 1 means UDP only ever uses slot 0 of the pool.
-                            if ((num < 1 ? false : true))
-                            {
-                                break;
-                            }
                             if (this.serverProcs[num] == null)
                             {
                                 this.serverProcs[num] = new thdNetServerProc();
@@ -731,12 +727,8 @@ namespace iSetupCom
                     try
                     {
                         num = 0;
-                        while (true)
+                        while (num < 1)
                         {
-                            if ((num < 1 ? false : true))
-                            {
-                                break;
-                            }
                             if (this.serverProcs[num] == null)
                             {
                                 this.serverProcs[num] = new thdNetServerProc();
