@@ -125,9 +125,7 @@ namespace iSetupCom
         /// </summary>
         public void setComProty(string ComName, string BaudRate, string Length, string Parity, string SB)
         {
-            int num;
-            string comName = ComName + "X";
-            this.spPort.PortName = comName;
+            this.spPort.PortName = ComName + "X";
             this.spPort.BaudRate = Convert.ToInt32(BaudRate);
             this.spPort.RtsEnable = false;
             this.spPort.DataBits = Convert.ToByte(Length);
@@ -143,8 +141,7 @@ namespace iSetupCom
             {
                 this.spPort.Parity = System.IO.Ports.Parity.None;
             }
-            num = Convert.ToInt16(SB);
-            switch (num)
+            switch (Convert.ToInt16(SB))
             {
                 case 1:
                     {

@@ -263,7 +263,7 @@ namespace iSetupCom
             this.strPort = sPort;
             this.strProto = sProto;
             this.strMode = sMode;
-            this.ClientIP = new IPEndPoint(IPAddress.Parse(this.strServerIP), (int)Convert.ToUInt16(this.strPort));
+            this.ClientIP = new IPEndPoint(IPAddress.Parse(this.strServerIP), Convert.ToUInt16(this.strPort));
         }
 
         /// <summary>
@@ -604,7 +604,6 @@ namespace iSetupCom
         public void UdpServ_Proc()
         {
             int num;
-            string str = null;
             Thread thread;
             Thread thread1 = null;
             thread = null;
@@ -623,11 +622,7 @@ namespace iSetupCom
                             {
                                 this.serverProcs[num] = new thdNetServerProc();
                                 this.serverProcs[num].RecClientData += new evtRecClientData(this.recClientData);
-                                str = string.Concat(str, "udp server Local IP:");
-                                str = string.Concat(str, this.ClientIP.Address.ToString());
-                                str = string.Concat(str, "  Port:");
-                                str = string.Concat(str, this.ClientIP.Port.ToString());
-                                this.raise_TcpMessage(str);
+                                this.raise_TcpMessage("udp server Local IP:" + this.ClientIP.Address.ToString() + "  Port:" + this.ClientIP.Port.ToString());
                                 // Binding fails if another socket already holds ClientIP's port;
                                 // the exception lands in the catch below.
                                 this.serverProcs[num].udpClient = new UdpClient(this.ClientIP);
@@ -713,7 +708,6 @@ namespace iSetupCom
         public void UdpClient_Proc()
         {
             int num;
-            string str = null;
             Thread thread;
             Thread thread1;
             thread = null;
@@ -734,11 +728,7 @@ namespace iSetupCom
                                 this.serverProcs[num] = new thdNetServerProc();
                                 this.serverProcs[num].RecClientData += new evtRecClientData(this.recClientData);
                                 this.serverProcs[num].setRunProperty(true);
-                                str = string.Concat(str, "udp client conect to Remote IP:");
-                                str = string.Concat(str, this.ClientIP.Address.ToString());
-                                str = string.Concat(str, "  Port:");
-                                str = string.Concat(str, this.ClientIP.Port.ToString());
-                                this.raise_TcpMessage(str);
+                                this.raise_TcpMessage("udp client conect to Remote IP:" + this.ClientIP.Address.ToString() + "  Port:" + this.ClientIP.Port.ToString());
                                 this.serverProcs[num].udpClient = new UdpClient();
                                 this.serverProcs[num].udpRemoteIpEndPoint = this.ClientIP;
                                 thread1 = new Thread(new ThreadStart(this.serverProcs[num].udpClientProc));
