@@ -172,8 +172,7 @@ namespace iSetupCom
         public void comProc()
         {
             int num;
-            byte[] numArray;
-            numArray = null;
+            byte[] btyData;
             do
             {
                 if (!this.spPort.IsOpen)
@@ -250,9 +249,9 @@ namespace iSetupCom
                             this.iRecLen = num;
                         }
                         while (true);
-                        numArray = new byte[num];
-                        this.spPort.Read(numArray, 0, num);
-                        this.raise_RecComData(numArray);
+                        btyData = new byte[num];
+                        this.spPort.Read(btyData, 0, num);
+                        this.raise_RecComData(btyData);
                         this.raise_ComStus(2);
                     }
                 }

@@ -14,7 +14,7 @@ namespace iSetupCom
         public void TcpClient_Proc()
         {
             int num;
-            byte[] numArray = new byte[4096];
+            byte[] btyBuffer = new byte[4096];
             byte[] btyData;
             string str;
             do
@@ -34,14 +34,14 @@ namespace iSetupCom
                         // Waits at most 0.5 s a pass, so a cleared bonConnect is seen.
                         if (this.sendSocket.Poll(500000, SelectMode.SelectRead))
                         {
-                            num = this.sendSocket.Receive(numArray);
+                            num = this.sendSocket.Receive(btyBuffer);
                             if (num == 0)
                             {
                                 str = "Remote host closed the connection";
                                 break;
                             }
                             btyData = new byte[num];
-                            Array.Copy(numArray, btyData, num);
+                            Array.Copy(btyBuffer, btyData, num);
                             this.iTcpDataRcv = 1;
                             this.raise_TcpRecData(btyData);
                             this.raise_TcpStatus(2);

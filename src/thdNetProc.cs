@@ -516,9 +516,8 @@ namespace iSetupCom
         /// </summary>
         public void TcpServ_Proc()
         {
-            Thread thread;
-            Thread thread1 = null;
-            thread = null;
+            Thread thdSend = null;
+            Thread thdRec = null;
             try
             {
                 if (this.strProto == "TCP")
@@ -554,20 +553,20 @@ namespace iSetupCom
                             this.serverProcs[num].RecClientData += new evtRecClientData(this.recClientData);
                             this.serverProcs[num].setRunProperty(true);
                             this.serverProcs[num].sock = this.SocketForClient;
-                            thread1 = new Thread(new ThreadStart(this.serverProcs[num].sockProc));
-                            thread1.Start();
-                            thread = new Thread(new ThreadStart(this.serverProcs[num].sockSendData));
-                            thread.Start();
+                            thdRec = new Thread(new ThreadStart(this.serverProcs[num].sockProc));
+                            thdRec.Start();
+                            thdSend = new Thread(new ThreadStart(this.serverProcs[num].sockSendData));
+                            thdSend.Start();
                             break;
                         }
                         else if (!this.serverProcs[num].bonRun)
                         {
                             this.serverProcs[num].setRunProperty(true);
                             this.serverProcs[num].sock = this.SocketForClient;
-                            thread1 = new Thread(new ThreadStart(this.serverProcs[num].sockProc));
-                            thread1.Start();
-                            thread = new Thread(new ThreadStart(this.serverProcs[num].sockSendData));
-                            thread.Start();
+                            thdRec = new Thread(new ThreadStart(this.serverProcs[num].sockProc));
+                            thdRec.Start();
+                            thdSend = new Thread(new ThreadStart(this.serverProcs[num].sockSendData));
+                            thdSend.Start();
                             break;
                         }
                         else
@@ -604,9 +603,8 @@ namespace iSetupCom
         public void UdpServ_Proc()
         {
             int num;
-            Thread thread;
-            Thread thread1 = null;
-            thread = null;
+            Thread thdSend = null;
+            Thread thdRec = null;
             int num1;
             do
             {
@@ -628,10 +626,10 @@ namespace iSetupCom
                                 this.serverProcs[num].udpClient = new UdpClient(this.ClientIP);
                                 this.serverProcs[num].setRunProperty(true);
                                 this.serverProcs[num].udpRemoteIpEndPoint = this.ClientIP;
-                                thread1 = new Thread(new ThreadStart(this.serverProcs[num].udpProc));
-                                thread1.Start();
-                                thread = new Thread(new ThreadStart(this.serverProcs[num].udpSendData));
-                                thread.Start();
+                                thdRec = new Thread(new ThreadStart(this.serverProcs[num].udpProc));
+                                thdRec.Start();
+                                thdSend = new Thread(new ThreadStart(this.serverProcs[num].udpSendData));
+                                thdSend.Start();
                                 break;
                             }
                             else if (!this.serverProcs[num].bonRun)
@@ -639,10 +637,10 @@ namespace iSetupCom
                                 this.serverProcs[num].udpClient = new UdpClient(this.ClientIP);
                                 this.serverProcs[num].setRunProperty(true);
                                 this.serverProcs[num].udpRemoteIpEndPoint = this.ClientIP;
-                                thread1 = new Thread(new ThreadStart(this.serverProcs[num].udpProc));
-                                thread1.Start();
-                                thread = new Thread(new ThreadStart(this.serverProcs[num].udpSendData));
-                                thread.Start();
+                                thdRec = new Thread(new ThreadStart(this.serverProcs[num].udpProc));
+                                thdRec.Start();
+                                thdSend = new Thread(new ThreadStart(this.serverProcs[num].udpSendData));
+                                thdSend.Start();
                                 break;
                             }
                             else
@@ -676,9 +674,9 @@ namespace iSetupCom
                     }
                     else
                     {
-                        if (thread1 != null)
+                        if (thdRec != null)
                         {
-                            thread1.Abort();
+                            thdRec.Abort();
                             num1 = 0;
                             do
                             {
@@ -690,9 +688,9 @@ namespace iSetupCom
                             }
                             while (num1 < 1);
                         }
-                        if (thread != null)
+                        if (thdSend != null)
                         {
-                            thread.Abort();
+                            thdSend.Abort();
                         }
                         break;
                     }
@@ -708,10 +706,8 @@ namespace iSetupCom
         public void UdpClient_Proc()
         {
             int num;
-            Thread thread;
-            Thread thread1;
-            thread = null;
-            thread1 = null;
+            Thread thdSend = null;
+            Thread thdRec = null;
             // Cleared first so the setup block runs on the first pass.
             this.bonConnect = false;
             do
@@ -731,10 +727,10 @@ namespace iSetupCom
                                 this.raise_TcpMessage("udp client conect to Remote IP:" + this.ClientIP.Address.ToString() + "  Port:" + this.ClientIP.Port.ToString());
                                 this.serverProcs[num].udpClient = new UdpClient();
                                 this.serverProcs[num].udpRemoteIpEndPoint = this.ClientIP;
-                                thread1 = new Thread(new ThreadStart(this.serverProcs[num].udpClientProc));
-                                thread1.Start();
-                                thread = new Thread(new ThreadStart(this.serverProcs[num].udpClientSendData));
-                                thread.Start();
+                                thdRec = new Thread(new ThreadStart(this.serverProcs[num].udpClientProc));
+                                thdRec.Start();
+                                thdSend = new Thread(new ThreadStart(this.serverProcs[num].udpClientSendData));
+                                thdSend.Start();
                                 break;
                             }
                             else if (!this.serverProcs[num].bonRun)
@@ -742,10 +738,10 @@ namespace iSetupCom
                                 this.serverProcs[num].setRunProperty(true);
                                 this.serverProcs[num].udpClient = new UdpClient();
                                 this.serverProcs[num].udpRemoteIpEndPoint = this.ClientIP;
-                                thread1 = new Thread(new ThreadStart(this.serverProcs[num].udpClientProc));
-                                thread1.Start();
-                                thread = new Thread(new ThreadStart(this.serverProcs[num].udpClientSendData));
-                                thread.Start();
+                                thdRec = new Thread(new ThreadStart(this.serverProcs[num].udpClientProc));
+                                thdRec.Start();
+                                thdSend = new Thread(new ThreadStart(this.serverProcs[num].udpClientSendData));
+                                thdSend.Start();
                                 break;
                             }
                             else
@@ -777,13 +773,13 @@ namespace iSetupCom
                     }
                     else
                     {
-                        if (thread1 != null)
+                        if (thdRec != null)
                         {
-                            thread1.Abort();
+                            thdRec.Abort();
                         }
-                        if (thread != null)
+                        if (thdSend != null)
                         {
-                            thread.Abort();
+                            thdSend.Abort();
                         }
                         break;
                     }

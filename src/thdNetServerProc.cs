@@ -103,7 +103,7 @@ namespace iSetupCom
         public void sockProc()
         {
             int num;
-            byte[] numArray = new byte[4096];
+            byte[] btyBuffer = new byte[4096];
             byte[] btyData;
             try
             {
@@ -111,13 +111,13 @@ namespace iSetupCom
                 {
                     if (this.sock.Poll(500000, SelectMode.SelectRead))
                     {
-                        num = this.sock.Receive(numArray);
+                        num = this.sock.Receive(btyBuffer);
                         if (num == 0)
                         {
                             break;
                         }
                         btyData = new byte[num];
-                        Array.Copy(numArray, btyData, num);
+                        Array.Copy(btyBuffer, btyData, num);
                         this.raise_RecClientData(btyData);
                     }
                 }
