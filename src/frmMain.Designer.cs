@@ -286,12 +286,12 @@ public partial class frmMain
 		}
 	}
 
-	protected void raise_evtMainMove(int value0, int value1)
+	protected void raise_evtMainMove(int iX, int iY)
 	{
 		evtMove eventMainMove = this.evtMainMove;
 		if (eventMainMove != null)
 		{
-			eventMainMove(value0, value1);
+			eventMainMove(iX, iY);
 		}
 	}
 

@@ -30,30 +30,30 @@ namespace iSetupCom
 
         public SerialPort spPort;
 
-        protected void raise_OnComDataTrans(string value0)
+        protected void raise_OnComDataTrans(string strMsg)
         {
             evtComData handler = this.OnComDataTrans;
             if (handler != null)
             {
-                handler(value0);
+                handler(strMsg);
             }
         }
 
-        protected void raise_ComStus(int value0)
+        protected void raise_ComStus(int iStu)
         {
             evtComStatus handler = this.ComStus;
             if (handler != null)
             {
-                handler(value0);
+                handler(iStu);
             }
         }
 
-        protected void raise_RecComData(byte[] value0)
+        protected void raise_RecComData(byte[] btyData)
         {
             evtRecComData handler = this.RecComData;
             if (handler != null)
             {
-                handler(value0);
+                handler(btyData);
             }
         }
 

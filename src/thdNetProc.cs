@@ -84,48 +84,48 @@ namespace iSetupCom
         /// check and the call cannot make it null. Handlers run on whichever worker thread raises
         /// them, so Windows Forms handlers must marshal to the UI thread themselves.
         /// </summary>
-        protected void raise_TcpMessage(string value0)
+        protected void raise_TcpMessage(string strMsg)
         {
             evtComData handler = this.TcpMessage;
             if (handler != null)
             {
-                handler(value0);
+                handler(strMsg);
             }
         }
 
-        protected void raise_TcpRecData(byte[] value0)
+        protected void raise_TcpRecData(byte[] btyData)
         {
             evtRecTcpData handler = this.TcpRecData;
             if (handler != null)
             {
-                handler(value0);
+                handler(btyData);
             }
         }
 
-        protected void raise_TcpStatus(int value0)
+        protected void raise_TcpStatus(int iStu)
         {
             evtComStatus handler = this.TcpStatus;
             if (handler != null)
             {
-                handler(value0);
+                handler(iStu);
             }
         }
 
-        protected void raise_Set_bonConnect(bool value0)
+        protected void raise_Set_bonConnect(bool iStu)
         {
             evtbonConnect handler = this.Set_bonConnect;
             if (handler != null)
             {
-                handler(value0);
+                handler(iStu);
             }
         }
 
-        protected void raise_Set_iTcpDataRcv(int value0)
+        protected void raise_Set_iTcpDataRcv(int iStu)
         {
             evtiTcpDataRcv handler = this.Set_iTcpDataRcv;
             if (handler != null)
             {
-                handler(value0);
+                handler(iStu);
             }
         }
 

@@ -35,12 +35,12 @@ namespace iSetupCom
         /// </summary>
         public IPEndPoint udpRemoteIpEndPoint;
 
-        protected void raise_RecClientData(byte[] value0)
+        protected void raise_RecClientData(byte[] btyData)
         {
             evtRecClientData handler = this.RecClientData;
             if (handler != null)
             {
-                handler(value0);
+                handler(btyData);
             }
         }
 
