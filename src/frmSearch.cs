@@ -14,12 +14,12 @@ public partial class frmSearch : Form
 	}
 
 	/// <summary>
-	/// Pings the address on the UI thread and lists whether it answered; an address that PinIP
+	/// Pings the address on the UI thread and lists whether it answered; an address that PingIP
 	/// can't ping counts as not answering.
 	/// </summary>
 	private void btnSearch_Click(object sender, EventArgs e)
 	{
-		if (this.netProc.PinIP(this.txtIP.Text) == true)
+		if (this.netProc.PingIP(this.txtIP.Text) == true)
 		{
 			this.lstResult.Items.Add(this.txtIP.Text + " : Reply");
 		}

@@ -270,7 +270,7 @@ namespace iSetupCom
         /// Returns false both for a non-success reply and for any exception. Blocks the calling
         /// thread while the ping runs.
         /// </summary>
-        public bool PinIP(string sIP)
+        public bool PingIP(string sIP)
         {
             bool flag = false;
             try
@@ -834,7 +834,7 @@ namespace iSetupCom
                 {
                     // A failed ping marks the link down and closes sendSocket, then waits 2 s
                     // before reporting.
-                    if (iPingCnt == 0 && this.PinIP(this.strServerIP) != true)
+                    if (iPingCnt == 0 && this.PingIP(this.strServerIP) != true)
                     {
                         bonConnect = false;
                         try
