@@ -69,16 +69,11 @@ public partial class frmMain
 	{
 		if (components != null)
 		{
-			System.IDisposable obj = components;
-			if (obj != null)
-			{
-				obj.Dispose();
-			}
+			components.Dispose();
 		}
 	}
 
-	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-	protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]bool disposing)
+	protected override void Dispose(bool disposing)
 	{
 		if (disposing)
 		{

@@ -268,9 +268,8 @@ public partial class frmMain : Form
 			{
 				if (!initialized)
 				{
-					// 4294967294u is ~1u. It clears bit 0 so the reset is retried on the next
-					// activation.
-					Module1.bcm &= 4294967294u;
+					// Clearing bit 0 retries the reset on the next activation.
+					Module1.bcm &= ~1u;
 				}
 			}
 		}
